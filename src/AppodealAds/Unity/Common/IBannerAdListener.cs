@@ -1,0 +1,13 @@
+namespace AppodealAds.Unity.Common
+{
+	/// <summary>
+	/// Callbacks for banner ad events, from load through click.
+	/// </summary>
+	public interface IBannerAdListener
+	{
+		void onBannerLoaded ();
+		void onBannerFailedToLoad ();
+		void onBannerShown ();
+		void onBannerClicked ();
+	}
+}
