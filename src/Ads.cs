@@ -69,9 +69,7 @@ public class Ads : MonoBehaviour, IInterstitialAdListener, INonSkippableVideoAdL
         // written back once per Start.
         CurrentTransition++;
 
-        // The literal four is compared here, not RequiredTransiftion, so changing that field in
-        // the Inspector has no effect on when ads show.
-        if (CurrentTransition >= 4) {
+        if (CurrentTransition >= RequiredTransiftion) {
             Debug.Log ("Trying...");
             Try = true;
         }

@@ -50,15 +50,15 @@ public class ForceObjectToMove : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Progress is saved only if the sound was still playing on exit, so some exits store nothing.
+	/// Progress is saved on every exit; a sound still playing is stopped.
 	/// </summary>
 	void OnTriggerExit(Collider collisionInfo){
 		if (gameObject.GetComponent<AudioSource> ().isPlaying) {
 			gameObject.GetComponent<AudioSource> ().Stop ();
+		}
 
 			PlayerPrefs.SetString (gameObject.name, "Moved");
 			PlayerPrefs.SetFloat(gameObject.name + "Distance", TravelledDistance);
 
-		}
 	}
 }
