@@ -33,6 +33,13 @@ public class GameTests
         return output.ToString();
     }
 
+    static void Trigger(Component owner, float radius)
+    {
+        Collider trigger = owner.gameObject.AddComponent<Collider>();
+        trigger.isTrigger = true;
+        trigger.radius = radius;
+    }
+
     static PlayerController Player()
     {
         PlayerController player = Add<PlayerController>("Player");
@@ -202,7 +209,7 @@ public class GameTests
         ChangeLevel back = Add<ChangeLevel>("DoorBack");
         back.SpawnPoint = new GameObject("Spawn").transform;
         back.SpawnPoint.position = new Vector3(5, 0, 5);
-        ChangeLevel other = Add<ChangeLevel>("DoorOn");
+        ChangeLevel other = Add<ChangeLevel>("OtherDoor");
         other.TransferToLevel = 2;
         Run();
         Assert.Equal(new Vector3(5, 0, 5), player.transform.position);
@@ -272,9 +279,7 @@ public class GameTests
     {
         PlayerController player = Player();
         FootSteps floor = Add<FootSteps>("Floor");
-        Collider zone = floor.gameObject.AddComponent<Collider>();
-        zone.isTrigger = true;
-        zone.radius = 10;
+        Trigger(floor, 10);
         floor.Sounds = new[] { new AudioClip { length = 0.2f } };
         Input.SetAxis("Vertical", 1);
         Run(10);
@@ -295,9 +300,7 @@ public class GameTests
     {
         PlayerController player = Player();
         ForceObjectToMove crate = Add<ForceObjectToMove>("Crate");
-        Collider trigger = crate.gameObject.AddComponent<Collider>();
-        trigger.isTrigger = true;
-        trigger.radius = 5;
+        Trigger(crate, 5);
         crate.gameObject.AddComponent<AudioSource>();
         crate.Sound = new AudioClip { length = 0.3f };
         crate.initial = new GameObject("From").transform;
