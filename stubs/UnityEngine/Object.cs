@@ -209,11 +209,11 @@ namespace UnityEngine
             return taken;
         }
 
+        // An earlier call may deactivate a later behaviour's object.
         static void Each(Action<MonoBehaviour> call)
         {
-            foreach (GameObject go in GameObject.all.ToArray())
-                foreach (Component c in go.components.ToArray())
-                    if (go.activeSelf && c is MonoBehaviour b) call(b);
+            foreach (MonoBehaviour b in Object.FindObjectsOfType<MonoBehaviour>())
+                if (b.gameObject.activeSelf) call(b);
         }
 
         static void Kill(Object o)
