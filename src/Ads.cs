@@ -33,7 +33,7 @@ public class Ads : MonoBehaviour, IInterstitialAdListener, INonSkippableVideoAdL
         //Preload ads
         if (Initialize) {
             //Choose what types of ads should be precached
-            Appodeal.setAutoCache(Appodeal.INTERSTITIAL | Appodeal.BANNER_BOTTOM | Appodeal.NON_SKIPPABLE_VIDEO, true);
+            Appodeal.setAutoCache(Appodeal.INTERSTITIAL | Appodeal.BANNER_BOTTOM | Appodeal.NON_SKIPPABLE_VIDEO | Appodeal.REWARDED_VIDEO, true);
         }
     }
 
@@ -49,7 +49,7 @@ public class Ads : MonoBehaviour, IInterstitialAdListener, INonSkippableVideoAdL
             
             Appodeal.disableLocationPermissionCheck();
             
-            Appodeal.initialize(appKey, Appodeal.INTERSTITIAL | Appodeal.BANNER_BOTTOM | Appodeal.NON_SKIPPABLE_VIDEO);
+            Appodeal.initialize(appKey, Appodeal.INTERSTITIAL | Appodeal.BANNER_BOTTOM | Appodeal.NON_SKIPPABLE_VIDEO | Appodeal.REWARDED_VIDEO);
 
             //Your callback handler
             Appodeal.setBannerCallbacks(this);

@@ -36,11 +36,11 @@ public class EventBasedFog : MonoBehaviour
 				Duration -= Time.deltaTime;
 			} else {
 				Can = false;
+				FindObjectOfType<PlayerController> ().enabled = true;
 			}
 		} else {
 			RenderSettings.fogDensity = Mathf.SmoothDamp (RenderSettings.fogDensity, NormalFog, ref vel, 0.5f);
 			Duration = NormalDuration;
-			FindObjectOfType<PlayerController> ().enabled = true;
 		}
 	}
 }

@@ -55,6 +55,7 @@ public class InGameTutorial : MonoBehaviour {
 
 
 		MainCamera = GameObject.Find ("PlayerCamera");
+		fontsize = Text3D.GetComponent<TextMesh> ().fontSize;
 
 		// Once the tutorial is complete, this object and its pointer are destroyed; Destroy takes
 		// effect at frame end, so the rest of Start still runs.
@@ -135,7 +136,7 @@ public class InGameTutorial : MonoBehaviour {
 			Text3D.GetComponent<TextMesh> ().text = GoHere + Mathf.RoundToInt (Distance) + " m";
 			// Font size is eased as a float and rounded later, because TextMesh.fontSize is an int
 			// and would lose the small steps.
-			fontsize = Mathf.SmoothDamp(Text3D.GetComponent<TextMesh>().fontSize, 184, ref vel1 , 0.2f);
+			fontsize = Mathf.SmoothDamp(fontsize, 184, ref vel1 , 0.2f);
 
 
 
@@ -149,7 +150,7 @@ public class InGameTutorial : MonoBehaviour {
 			}else{
 				Text3D.GetComponent<TextMesh> ().text = Targets [Step].WhatToClickForWASD;
 			}
-			fontsize = Mathf.SmoothDamp(Text3D.GetComponent<TextMesh>().fontSize, Targets[Step].TargetSize, ref vel1 , 0.2f);
+			fontsize = Mathf.SmoothDamp(fontsize, Targets[Step].TargetSize, ref vel1 , 0.2f);
 
 
 		}

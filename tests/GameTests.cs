@@ -148,7 +148,7 @@ public class GameTests
     {
         Ads ads = Ads();
         ads.myGuider = Guider();
-        Run();
+        Run(2);
         ads.ShowRewardedVideo();
         Assert.Equal(1, ads.myGuider.myHints);
 
@@ -162,7 +162,7 @@ public class GameTests
     {
         Ads ads = Ads();
         ads.gameObject.AddComponent<AdsControll>().myAds = ads;
-        Run();
+        Run(2);
         Assert.True(ads.Allowed);
         Assert.Contains("Banner opened", Output(ads.ShowBanner));
         Assert.Contains("Appodeal: banner hidden", Output(ads.HideBanner));
@@ -186,6 +186,7 @@ public class GameTests
         ScreenOverlay overlay = Add<ScreenOverlay>("PlayerCamera");
         ChangeLevel door = Add<ChangeLevel>("Door");
         door.TransferToLevel = 1;
+        Add<EventBasedFog>("Fog").Can = false;
         Run();
         Assert.Equal(string.Empty, door.LevelName);
 
@@ -195,6 +196,7 @@ public class GameTests
         Assert.Equal(0, PlayerPrefs.GetInt("PlayersLastLevel"));
         Assert.Equal("Visited", PlayerPrefs.GetString("Door"));
         Run(20);
+        Assert.False(player.enabled);
         Assert.True(overlay.intensity > 1.5f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
     }

@@ -1,5 +1,6 @@
 // Stand-in for the Appodeal ads plug-in: no ad network is reached. Auto-cached types "load" on the
-// next engine frame, and show and hide call the registered listeners and write to standard output.
+// next engine frame; show calls the registered listeners of loaded types, and show and hide write to
+// standard output.
 using System;
 using AppodealAds.Unity.Common;
 using UnityEngine;
@@ -14,7 +15,7 @@ namespace AppodealAds.Unity.Api
         public const int NON_SKIPPABLE_VIDEO = 8;
         public const int REWARDED_VIDEO = 16;
 
-        static int autoCache;
+        static int autoCache, loaded;
         static bool bannerShown;
         static IBannerAdListener banner;
         static IInterstitialAdListener interstitial;
@@ -32,6 +33,7 @@ namespace AppodealAds.Unity.Api
         {
             Engine.nextFrame.Add(() => {
                 int loaded = adTypes & autoCache;
+                Appodeal.loaded |= loaded;
                 Console.WriteLine("Appodeal: loaded types " + loaded);
                 if ((loaded & INTERSTITIAL) != 0) interstitial?.onInterstitialLoaded();
                 if ((loaded & (BANNER | BANNER_BOTTOM)) != 0) banner?.onBannerLoaded();
@@ -42,6 +44,7 @@ namespace AppodealAds.Unity.Api
 
         public static void show(int adTypes)
         {
+            adTypes &= loaded;
             Console.WriteLine("Appodeal: show " + adTypes);
             if ((adTypes & INTERSTITIAL) != 0 && interstitial != null) {
                 interstitial.onInterstitialShown();

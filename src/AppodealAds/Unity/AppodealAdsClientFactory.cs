@@ -8,7 +8,7 @@ namespace AppodealAds.Unity
         internal static IAppodealAdsClient GetAppodealAdsClient()
         {
 #if UNITY_EDITOR
-#elif UNITY_ANDROID || UNITY_2017_2_OR_NEWER
+#elif UNITY_ANDROID
             return new Android.AndroidAppodealClient();
 #endif
             return null;
