@@ -15,7 +15,7 @@ namespace AppodealAds.Unity.Api
         public const int NON_SKIPPABLE_VIDEO = 8;
         public const int REWARDED_VIDEO = 16;
 
-        static int autoCache, loaded;
+        static int autoCache, cached;
         static bool bannerShown;
         static IBannerAdListener banner;
         static IInterstitialAdListener interstitial;
@@ -33,7 +33,7 @@ namespace AppodealAds.Unity.Api
         {
             Engine.nextFrame.Add(() => {
                 int loaded = adTypes & autoCache;
-                Appodeal.loaded |= loaded;
+                cached |= loaded;
                 Console.WriteLine("Appodeal: loaded types " + loaded);
                 if ((loaded & INTERSTITIAL) != 0) interstitial?.onInterstitialLoaded();
                 if ((loaded & (BANNER | BANNER_BOTTOM)) != 0) banner?.onBannerLoaded();
@@ -44,7 +44,7 @@ namespace AppodealAds.Unity.Api
 
         public static void show(int adTypes)
         {
-            adTypes &= loaded;
+            adTypes &= cached;
             Console.WriteLine("Appodeal: show " + adTypes);
             if ((adTypes & INTERSTITIAL) != 0 && interstitial != null) {
                 interstitial.onInterstitialShown();
