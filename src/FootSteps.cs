@@ -19,8 +19,6 @@ public class FootSteps : MonoBehaviour {
     {
         // Sounds must be non-empty; the integer Range excludes the upper bound, so any index is
         // valid.
-        AudioClip newSound = Sounds[Random.Range(0, Sounds.Length)];
-
-        return newSound;
+        return Sounds[Random.Range(0, Sounds.Length)];
     }
 }
